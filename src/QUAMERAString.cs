@@ -445,7 +445,7 @@ namespace QUAMERA
 		}
 
 		public static string SubString(string value, int startIndex, int length) {
-			return value.Substring(0, (length > value.Length) ? value.Length : length);
+			return value.Substring(startIndex, (length > value.Length - startIndex) ? value.Length - startIndex : length);
 		}
 		
 	} // end of class
