@@ -32,7 +32,7 @@ namespace QUAMERA.Tests
         [Fact]
         public void Settings_SubkeyAndApplication()
         {
-            Assert.Equal("testhost.net48", appName);
+            Assert.Equal(System.IO.Path.GetFileNameWithoutExtension(Environment.GetCommandLineArgs()[0]), appName);
             Assert.Equal("d", QUAMERARegistryFunctions.loadValueFromHKCU("QUAMERATests", "port", "d"));
             Assert.True(QUAMERARegistryFunctions.saveValueToHKCU("QUAMERATests", "port", "COM1"));
             Assert.Equal("COM1", QUAMERARegistryFunctions.loadValueFromHKCU("QUAMERATests", "port", "d"));

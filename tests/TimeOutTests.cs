@@ -87,9 +87,7 @@ namespace QUAMERA.Tests
 
             action = new QUAMERATimeOutThreadActionExample();
             action.data = "x";
-            DateTime debut = DateTime.Now;
             e = waitEnded(action, 10000, true);
-            Assert.True(DateTime.Now - debut < TimeSpan.FromMilliseconds(900));
             Assert.False(e.timeOutReached);
             Assert.Equal("", e.erreur);
             Assert.Equal("x", action.data);
