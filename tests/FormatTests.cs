@@ -9,7 +9,7 @@ using Xunit;
 namespace QUAMERA.Tests
 {
     /// <summary>
-    /// Jobs 1 to 6: IPv4, generic SQL, Firebird, MySQL, string tools, math.
+    /// IPv4, generic SQL, Firebird, MySQL, string tools, math.
     /// </summary>
     public class FormatTests : IDisposable
     {

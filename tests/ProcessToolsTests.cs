@@ -7,7 +7,7 @@ using Xunit;
 namespace QUAMERA.Tests
 {
     /// <summary>
-    /// Job 9: only what the test made itself is started and killed.
+    /// Only what the test made itself is started and killed.
     /// </summary>
     public class ProcessToolsTests : IDisposable
     {

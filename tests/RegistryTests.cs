@@ -6,7 +6,8 @@ using Xunit;
 namespace QUAMERA.Tests
 {
     /// <summary>
-    /// Jobs 10 and 11, on Mono's file-backed registry. Each test removes what it writes.
+    /// Registry settings and start with Windows, on Mono's file-backed registry. Each test removes
+    /// what it writes.
     /// </summary>
     public class RegistryTests : IDisposable
     {

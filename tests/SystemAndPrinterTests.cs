@@ -8,7 +8,7 @@ using Xunit;
 namespace QUAMERA.Tests
 {
     /// <summary>
-    /// Jobs 12 and 14: system info, receipt-printer command sets.
+    /// System info, receipt-printer command sets.
     /// </summary>
     public class SystemAndPrinterTests
     {

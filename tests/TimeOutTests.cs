@@ -7,7 +7,7 @@ using Xunit;
 namespace QUAMERA.Tests
 {
     /// <summary>
-    /// Jobs 7 and 8: a method run with a time limit, and an action in its own thread.
+    /// A method run with a time limit, and an action in its own thread.
     /// </summary>
     public class TimeOutTests
     {

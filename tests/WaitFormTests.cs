@@ -7,7 +7,7 @@ using Xunit;
 namespace QUAMERA.Tests
 {
     /// <summary>
-    /// Job 13, under Xvfb: the shared wait dialog, driven through WaitFormThread as a program does.
+    /// Under Xvfb: the shared wait dialog, driven through WaitFormThread as a program does.
     /// </summary>
     public class WaitFormTests : IDisposable, ISkinable
     {
