@@ -146,7 +146,7 @@ namespace QUAMERA
 
             FileInfo fi0;
 
-            Process procee = null;
+            Process startedProcess = null;
 
 
             Process pr1 = new Process();
@@ -175,7 +175,7 @@ namespace QUAMERA
             if (pr1.Start())
             {
 
-                procee = pr1;
+                startedProcess = pr1;
 
             }
             else
@@ -183,7 +183,7 @@ namespace QUAMERA
                 pr1.Dispose();
             }
 
-            return procee;
+            return startedProcess;
         }
 
 
