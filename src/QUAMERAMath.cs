@@ -9,7 +9,7 @@ namespace QUAMERA
             // A zero divisor returns 0 rather than infinity or NaN.
             if (par != 0)
             {
-                return ((double)diviser / (double)par);
+                return ((double)diviser / par);
             }
             else
             {

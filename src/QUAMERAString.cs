@@ -72,9 +72,8 @@ namespace QUAMERA
 		/// </summary>
 		public static string RemoveAccent(string val) {
 			string reponse = "";
-			string s = val;
-			for(int i = 0;i<s.Length;i++) {
-				char c = s[i] ;
+			for(int i = 0;i<val.Length;i++) {
+				char c = val[i] ;
 				int code = c;
 				switch(code) {
 					// Cas I
@@ -249,9 +248,8 @@ namespace QUAMERA
 		/// </summary>
 		public static string RemoveChars(string val,char[] no_cars) {
 			string reponse = "";
-			string t = val;
-			for(int i = 0;i<t.Length;i++) {
-				char c = t[i] ;
+			for(int i = 0;i<val.Length;i++) {
+				char c = val[i] ;
 				if(Array.IndexOf(no_cars, c) < 0)
 					reponse = reponse + c;
 			}

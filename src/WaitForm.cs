@@ -129,7 +129,7 @@ namespace QUAMERA
                 setProgressVisibleDelagate d = new setProgressVisibleDelagate(stopProgress);
                 progressBar.Invoke(d,new object[]{});
             }
-            else this.progressBar.Visible = false; ;
+            else this.progressBar.Visible = false;
         }
 
         // ferme la fenetre...
